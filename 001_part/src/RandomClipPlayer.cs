@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RandomClipPlayer : MonoBehaviour
+{
+    public AudioClip[] sound;
+    
+    public RandomClipPlayer ()
+    {
+        sound = new AudioClip[3];
+
+    }
+
+    // Use this for initialization
+    public virtual void Start ()
+    {
+        // First clip plays after 0.01 s, then every 6 s; Range(0, 3) picks only indices 0 to 2.
+        InvokeRepeating ("PlayClipAndChange", 0.01f, 6f);
+    }
+
+    public virtual void PlayClipAndChange ()
+    {
+        (this as Component).audio.clip = this.sound [Random.Range (0, 3)];
+        (this as Component).audio.Play ();       
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TakeDamageMedium : MonoBehaviour
+{
+    public bool GUIToggle;    
+
+    public virtual void OnTriggerStay (Collider other)
+    {
+        this.GUIToggle = true;
+        // Each E press by the player inside deals 20 via TakeDamageMedium; the trigger stays, so
+        // it repeats.
+        if ((other as Component).tag == "Player" && Input.GetKeyDown ("e"))
+            (other as Component).BroadcastMessage ("TakeDamageMedium");
+    }
+
+    public virtual void OnGUI ()
+    {
+        bool cond = this.GUIToggle == true;
+        if (cond)
+            GUI.Label (new Rect (10, 70, 300, 40), "Press E to Take Medium Damage");
+    }
+
+    public virtual void OnTriggerExit (Collider Player)
+    {
+        this.GUIToggle = false;
+    }
+}
