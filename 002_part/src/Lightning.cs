@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public partial class Lightning : MonoBehaviour
@@ -11,6 +12,14 @@ public partial class Lightning : MonoBehaviour
 	public float MinFlashTimeDistance = 0.3f;
 	public float MaxFlashTimeDistance = 0.6f;
 	public float FlashStartIntensity = 1.5f;
+	public List<AudioClip> LightningSounds;
+
+	private float NextLightningTime;
+	private float NextLightningLength;
+	private int NextLightningFlashes;
+	private float CurrentFlashLength;
+	private float FlashCooldown;
+	private float FlashIntensityStep;
 
 	private void Start () 
 	{
