@@ -15,6 +15,7 @@ namespace UnityEngine
         public static Action<string> Loader, Out = Console.WriteLine;
         public static string Level;
         public static bool Quitting;
+        static float stepped;
         internal static List<Object> Dead = new List<Object> ();
         static List<(MonoBehaviour by, float at, Func<float?> next)> timers = new List<(MonoBehaviour, float, Func<float?>)> ();
         static List<(GameObject trigger, Collider other)> touching = new List<(GameObject, Collider)> (), entering = new List<(GameObject, Collider)> (), leaving = new List<(GameObject, Collider)> ();
@@ -31,24 +32,28 @@ namespace UnityEngine
             leaving.Clear ();
             Dead.Clear ();
             Level = null;
+            stepped = Time.time;
             Loader (name);
         }
 
-        // The other collider enters or leaves the trigger in the next frame.
+        // The other collider enters or leaves the trigger in the next physics step.
         public static void Touch (GameObject trigger, Collider other, bool enter) => (enter ? entering : leaving).Add ((trigger, other));
 
-        // One frame of 1/60 s on the active objects.
+        // One frame of 1/60 s on the active objects: physics steps, then Update, timers and OnGUI.
         public static void Frame ()
         {
             Time.deltaTime = Time.timeScale / 60;
             Time.time += Time.deltaTime;
-            touching.AddRange (entering);
-            Contact (entering, "OnTriggerEnter");
-            Contact (touching, "OnTriggerStay");
-            Contact (leaving, "OnTriggerExit");
-            touching.RemoveAll (leaving.Contains);
-            entering.Clear ();
-            leaving.Clear ();
+            // Physics steps are 0.02 s of game time, so a frame holds none, one or more.
+            for (; stepped + 0.02f <= Time.time; stepped += 0.02f) {
+                touching.AddRange (entering);
+                Contact (entering, "OnTriggerEnter");
+                Contact (touching, "OnTriggerStay");
+                Contact (leaving, "OnTriggerExit");
+                touching.RemoveAll (leaving.Contains);
+                entering.Clear ();
+                leaving.Clear ();
+            }
             var scripts = Objects.Where (o => o.active).SelectMany (o => o.components).OfType<MonoBehaviour> ().ToArray ();
             foreach (var script in scripts.Where (s => !s.started)) {
                 script.started = true;

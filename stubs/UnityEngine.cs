@@ -254,7 +254,8 @@ namespace UnityEngine
         {
             down.Add (key);
             held.Add (key);
-            click = at;
+            // A locked cursor stays at the screen's centre.
+            click = at != null && Screen.lockCursor ? (Screen.width / 2, Screen.height / 2) : at;
             Engine.Frame ();
             down.Clear ();
             held.Remove (key);

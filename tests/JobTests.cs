@@ -16,6 +16,7 @@ public class JobTests
         Engine.Out = this.log.Add;
         Engine.Quitting = false;
         Time.timeScale = 1;
+        Time.time = 0;
         Input.axes.Clear ();
         Engine.Load (scene);
     }
@@ -105,13 +106,14 @@ public class JobTests
     {
         Open ("Scene");
         var health = Get<Health> ("Player");
-        foreach (var (zone, left) in new[] { ("Light Damage", 90), ("Medium Damage", 70), ("Heavy Damage", 40) }) {
+        // The first press goes down in a frame that holds no physics step.
+        foreach (var (zone, left) in new[] { ("Medium Damage", 80), ("Light Damage", 70), ("Heavy Damage", 40) }) {
             Run ("enter " + zone, "wait 0.1");
             Assert.True (Drawn ("Damage\""));
             Run ("press E", "exit " + zone, "wait 0.1");
             Assert.Equal (left, health.howMuchHealth);
         }
-        Run ("enter Health Pack", "press E");
+        Run ("enter Health Pack", "wait 0.1", "press E", "wait 0.02");
         Assert.Equal (60, health.howMuchHealth);
         Assert.Null (GameObject.Find ("Health Pack"));
     }
@@ -120,10 +122,10 @@ public class JobTests
     public void HealthClampsToHundredAndReloadsTheSceneAtZero ()
     {
         Open ("Scene");
-        Run ("enter Health Pack", "press E");
+        Run ("enter Health Pack", "wait 0.1", "press E");
         Assert.Equal (100, Get<Health> ("Player").howMuchHealth);
         Get<Health> ("Player").howMuchHealth = 30;
-        Run ("enter Heavy Damage", "press E");
+        Run ("enter Heavy Damage", "wait 0.1", "press E", "wait 0.02");
         Assert.Equal (1, Logged ("LoadLevel Scene"));
         Assert.Equal (100, Get<Health> ("Player").howMuchHealth);
     }
@@ -136,7 +138,7 @@ public class JobTests
         Engine.Touch (GameObject.Find ("Battery"), other, true);
         Engine.Touch (GameObject.Find ("Heavy Damage"), other, true);
         Get<Flashlight> ("Player").BatteryLife = 1;
-        Run ("press E");
+        Run ("wait 0.1", "press E", "wait 0.1");
         Assert.NotNull (GameObject.Find ("Battery"));
         Assert.InRange (Get<Flashlight> ("Player").BatteryLife, 0.99f, 1);
         Assert.Equal (100, Get<Health> ("Player").howMuchHealth);
@@ -146,10 +148,17 @@ public class JobTests
     public void DoorOpensAndClosesWithACreak ()
     {
         Open ("Scene");
-        Run ("enter Door", "press E");
+        Run ("enter Door", "wait 0.1");
+        // E held for half a second opens it once.
+        Input.held.Add (KeyCode.E);
+        Input.down.Add (KeyCode.E);
+        Engine.Frame ();
+        Input.down.Clear ();
+        Run ("wait 0.5");
+        Input.held.Clear ();
         Assert.True (Drawn ("Press E to Open and Q to close"));
         Assert.Equal (1, Logged ("Door cross-fades to \"Wooden Door 1 Open\""));
-        Run ("press Q");
+        Run ("press Q", "wait 0.02");
         Assert.Equal (1, Logged ("Door cross-fades to \"Wooden Door 1 Close\""));
         Assert.Equal (2, Logged ("Door plays Door Creak"));
         Run ("exit Door", "wait 0.1");
@@ -165,11 +174,11 @@ public class JobTests
         Run ("press Escape");
         Assert.Equal (0, Get<MouseLook> ("Player").sensitivityX);
         Assert.Equal (0, Get<MouseLook> ("Main Camera").sensitivityY);
-        Assert.True (Time.timeScale == 0 && Screen.lockCursor && Screen.showCursor && Drawn ("Button"));
+        Assert.True (Time.timeScale == 0 && !Screen.lockCursor && Screen.showCursor && Drawn ("Button"));
         Run ("press Escape");
         Assert.Equal (15, Get<MouseLook> ("Player").sensitivityX);
         Assert.Equal (10, Get<MouseLook> ("Main Camera").sensitivityY);
-        Assert.True (Time.timeScale == 1 && !Screen.lockCursor && !Screen.showCursor && !Drawn ("Button"));
+        Assert.True (Time.timeScale == 1 && Screen.lockCursor && !Screen.showCursor && !Drawn ("Button"));
         Run ("press Escape", "click 310 320");
         Assert.True (Engine.Quitting);
         Open ("Scene");

@@ -5,23 +5,32 @@ public class OpenAndCloseDoor : MonoBehaviour
 {
     public bool GUIToggle;
     public AudioClip DoorCreak;
+    private bool open, close;
 
     public OpenAndCloseDoor ()
     {
     }
 
+    public virtual void Update ()
+    {
+        // A key press lasts one frame, which may hold no physics step: it waits for the next one.
+        this.open = this.GUIToggle && (this.open || Input.GetKeyDown (KeyCode.E));
+        this.close = this.GUIToggle && (this.close || Input.GetKeyDown (KeyCode.Q));
+    }
+
     public virtual void OnTriggerStay (Collider Player)
     {
-        // The prompt shows for any collider in the trigger, not only the player.
-        this.GUIToggle = true;
-        // Keys are read while held, so every trigger step with E down recalls the crossfade and
-        // plays another creak.
-        if (Player.gameObject.tag == "Player" && Input.GetKey (KeyCode.E)) {
+        if (Player.gameObject.tag == "Player")
+            this.GUIToggle = true;
+        // Each press of E by the player cross-fades to the open clip and plays one creak.
+        if (Player.gameObject.tag == "Player" && this.open) {
+            this.open = false;
             (this as Component).animation.CrossFade ("Wooden Door 1 Open");
             (this as Component).audio.PlayOneShot (this.DoorCreak);
         }
-        // Q mirrors E using the close clip, with the same held-key behaviour.
-        if (Player.gameObject.tag == "Player" && Input.GetKey (KeyCode.Q)) {
+        // Q mirrors E using the close clip.
+        if (Player.gameObject.tag == "Player" && this.close) {
+            this.close = false;
             (this as Component).animation.CrossFade ("Wooden Door 1 Close");
             (this as Component).audio.PlayOneShot (this.DoorCreak);
         }

@@ -30,7 +30,7 @@ public class PauseMenu : MonoBehaviour
             GameObject.Find("Player").GetComponent<MouseLook>().sensitivityX = 0;
             GameObject.Find("Main Camera").GetComponent<MouseLook>().sensitivityY = 0;
             Time.timeScale = 0;
-            Screen.lockCursor = true;
+            Screen.lockCursor = false;
             Screen.showCursor = true;
         }
         else
@@ -38,7 +38,7 @@ public class PauseMenu : MonoBehaviour
             GameObject.Find("Player").GetComponent<MouseLook>().sensitivityX = 15;
             GameObject.Find("Main Camera").GetComponent<MouseLook>().sensitivityY = 10;
             Time.timeScale = 1;
-            Screen.lockCursor = false;
+            Screen.lockCursor = true;
             Screen.showCursor = false;
         }
 

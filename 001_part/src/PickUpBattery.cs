@@ -4,14 +4,21 @@ using UnityEngine;
 public class PickUpBattery : MonoBehaviour
 {
     public bool GUIToggle;
+    private bool pressed;
+
+    public virtual void Update ()
+    {
+        // A key press lasts one frame, which may hold no physics step: it waits for the next one.
+        this.pressed = this.GUIToggle && (this.pressed || Input.GetKeyDown ("e"));
+    }
 
     public virtual void OnTriggerStay (Collider other)
     {
-        // The prompt shows for any collider in the trigger, not only the player.
-        this.GUIToggle = true;
+        if ((other as Component).tag == "Player")
+            this.GUIToggle = true;
         // Only the player pressing E refills the battery, and the pickup is destroyed straight
         // after.
-        if ((other as Component).tag == "Player" && Input.GetKeyDown ("e")) {
+        if ((other as Component).tag == "Player" && this.pressed) {
             (other as Component).BroadcastMessage ("ChargeBattery");
             Destroy ((this as Component).gameObject);
         }

@@ -4,13 +4,20 @@ using UnityEngine;
 public class PickUpHealth : MonoBehaviour
 {
     public bool GUIToggle;    
+    private bool pressed;
+
+    public virtual void Update ()
+    {
+        // A key press lasts one frame, which may hold no physics step: it waits for the next one.
+        this.pressed = this.GUIToggle && (this.pressed || Input.GetKeyDown ("e"));
+    }
 
     public virtual void OnTriggerStay (Collider other)
     {
-        // The prompt shows for any collider in the trigger, not only the player.
-        this.GUIToggle = true;
+        if ((other as Component).tag == "Player")
+            this.GUIToggle = true;
         // Only the player pressing E heals, and the pack is destroyed straight after broadcasting.
-        if ((other as Component).tag == "Player" && Input.GetKeyDown ("e")) {
+        if ((other as Component).tag == "Player" && this.pressed) {
             (other as Component).BroadcastMessage ("ChargeHealth");
             Destroy ((this as Component).gameObject);
         }

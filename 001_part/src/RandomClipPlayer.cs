@@ -14,13 +14,13 @@ public class RandomClipPlayer : MonoBehaviour
     // Use this for initialization
     public virtual void Start ()
     {
-        // First clip plays after 0.01 s, then every 6 s; Range(0, 3) picks only indices 0 to 2.
+        // First clip plays after 0.01 s, then every 6 s; any of the clips is picked.
         InvokeRepeating ("PlayClipAndChange", 0.01f, 6f);
     }
 
     public virtual void PlayClipAndChange ()
     {
-        (this as Component).audio.clip = this.sound [Random.Range (0, 3)];
+        (this as Component).audio.clip = this.sound [Random.Range (0, this.sound.Length)];
         (this as Component).audio.Play ();       
     }
 }

@@ -4,14 +4,24 @@ using UnityEngine;
 public class TakeDamageMedium : MonoBehaviour
 {
     public bool GUIToggle;    
+    private bool pressed;
+
+    public virtual void Update ()
+    {
+        // A key press lasts one frame, which may hold no physics step: it waits for the next one.
+        this.pressed = this.GUIToggle && (this.pressed || Input.GetKeyDown ("e"));
+    }
 
     public virtual void OnTriggerStay (Collider other)
     {
-        this.GUIToggle = true;
+        if ((other as Component).tag == "Player")
+            this.GUIToggle = true;
         // Each E press by the player inside deals 20 via TakeDamageMedium; the trigger stays, so
         // it repeats.
-        if ((other as Component).tag == "Player" && Input.GetKeyDown ("e"))
+        if ((other as Component).tag == "Player" && this.pressed) {
+            this.pressed = false;
             (other as Component).BroadcastMessage ("TakeDamageMedium");
+        }
     }
 
     public virtual void OnGUI ()
