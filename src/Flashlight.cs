@@ -24,7 +24,7 @@ public class Flashlight : MonoBehaviour
        // negative.
        if ((this.LightOn && !(BatteryLife < 0)))
             this.BatteryLife = this.BatteryLife - this.LightDrainSpeed * Time.deltaTime;
-        (LightSource as Component).light.intensity = this.BatteryLife;
+        LightSource.light.intensity = this.BatteryLife;
         // F can always turn the light off, but turns it on only while charge is not negative.
         if (Input.GetKeyUp (KeyCode.F)) {
             if (this.LightOn)
@@ -46,9 +46,9 @@ public class Flashlight : MonoBehaviour
     public virtual void Lighten ()
     {
         if (this.LightOn)
-            ((LightSource as Component).light as Component).active = true;
+            LightSource.light.active = true;
         else
-            ((LightSource as Component).light as Component).active = false;
+            LightSource.light.active = false;
     }
 
     // Draws the battery icon and the remaining charge as a percentage bar.

@@ -25,14 +25,14 @@ public class OpenAndCloseDoor : MonoBehaviour
         // Each press of E by the player cross-fades to the open clip and plays one creak.
         if (Player.gameObject.tag == "Player" && this.open) {
             this.open = false;
-            (this as Component).animation.CrossFade ("Wooden Door 1 Open");
-            (this as Component).audio.PlayOneShot (this.DoorCreak);
+            this.animation.CrossFade ("Wooden Door 1 Open");
+            this.audio.PlayOneShot (this.DoorCreak);
         }
         // Q mirrors E using the close clip.
         if (Player.gameObject.tag == "Player" && this.close) {
             this.close = false;
-            (this as Component).animation.CrossFade ("Wooden Door 1 Close");
-            (this as Component).audio.PlayOneShot (this.DoorCreak);
+            this.animation.CrossFade ("Wooden Door 1 Close");
+            this.audio.PlayOneShot (this.DoorCreak);
         }
     }
 

@@ -14,13 +14,13 @@ public class PickUpBattery : MonoBehaviour
 
     public virtual void OnTriggerStay (Collider other)
     {
-        if ((other as Component).tag == "Player")
+        if (other.tag == "Player")
             this.GUIToggle = true;
         // Only the player pressing E refills the battery, and the pickup is destroyed straight
         // after.
-        if ((other as Component).tag == "Player" && this.pressed) {
-            (other as Component).BroadcastMessage ("ChargeBattery");
-            Destroy ((this as Component).gameObject);
+        if (other.tag == "Player" && this.pressed) {
+            other.BroadcastMessage ("ChargeBattery");
+            Destroy (this.gameObject);
         }
     }
 

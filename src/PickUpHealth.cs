@@ -14,12 +14,12 @@ public class PickUpHealth : MonoBehaviour
 
     public virtual void OnTriggerStay (Collider other)
     {
-        if ((other as Component).tag == "Player")
+        if (other.tag == "Player")
             this.GUIToggle = true;
         // Only the player pressing E heals, and the pack is destroyed straight after broadcasting.
-        if ((other as Component).tag == "Player" && this.pressed) {
-            (other as Component).BroadcastMessage ("ChargeHealth");
-            Destroy ((this as Component).gameObject);
+        if (other.tag == "Player" && this.pressed) {
+            other.BroadcastMessage ("ChargeHealth");
+            Destroy (this.gameObject);
         }
     }
 

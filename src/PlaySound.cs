@@ -25,7 +25,7 @@ public class PlaySound : MonoBehaviour
         // Plays only on the first entry by any collider; the flag never resets, so it sounds once
         // per instance.
         if (!this.played) {         
-            (this as Component).audio.Play ();
+            this.audio.Play ();
             this.played = true;
         }
     }

@@ -20,7 +20,7 @@ public class RandomClipPlayer : MonoBehaviour
 
     public virtual void PlayClipAndChange ()
     {
-        (this as Component).audio.clip = this.sound [Random.Range (0, this.sound.Length)];
-        (this as Component).audio.Play ();       
+        this.audio.clip = this.sound [Random.Range (0, this.sound.Length)];
+        this.audio.Play ();       
     }
 }

@@ -17,7 +17,7 @@ public class starter : MonoBehaviour
         // Waits 3 s, asks the main camera to fade out, then gives the fade 2 s before loading
         // nextScene.
         yield return new WaitForSeconds (3);
-        ((Camera.main as Component) as Component).SendMessage ("fadeOut");
+        Camera.main.SendMessage ("fadeOut");
         yield return new WaitForSeconds (2);
         Application.LoadLevel (this.nextScene);
     }

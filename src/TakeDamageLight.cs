@@ -14,13 +14,13 @@ public class TakeDamageLight : MonoBehaviour
 
     public virtual void OnTriggerStay (Collider other)
     {
-        if ((other as Component).tag == "Player")
+        if (other.tag == "Player")
             this.GUIToggle = true;
         // Each E press by the player inside deals 10 via TakeDamageLight; the trigger stays, so it
         // repeats.
-        if ((other as Component).tag == "Player" && this.pressed) {
+        if (other.tag == "Player" && this.pressed) {
             this.pressed = false;
-            (other as Component).BroadcastMessage ("TakeDamageLight");
+            other.BroadcastMessage ("TakeDamageLight");
         }
     }
 

@@ -14,13 +14,13 @@ public class TakeDamageMedium : MonoBehaviour
 
     public virtual void OnTriggerStay (Collider other)
     {
-        if ((other as Component).tag == "Player")
+        if (other.tag == "Player")
             this.GUIToggle = true;
         // Each E press by the player inside deals 20 via TakeDamageMedium; the trigger stays, so
         // it repeats.
-        if ((other as Component).tag == "Player" && this.pressed) {
+        if (other.tag == "Player" && this.pressed) {
             this.pressed = false;
-            (other as Component).BroadcastMessage ("TakeDamageMedium");
+            other.BroadcastMessage ("TakeDamageMedium");
         }
     }
 
