@@ -38,8 +38,7 @@ public class OpenAndCloseDoor : MonoBehaviour
 
     public virtual void OnGUI ()
     {
-        bool cond = this.GUIToggle == true;
-        if (cond)
+        if (this.GUIToggle)
             GUI.Label (new Rect (10, 70, 300, 40), "Press E to Open and Q to close");
 
     }

@@ -26,8 +26,7 @@ public class PickUpBattery : MonoBehaviour
 
     public virtual void OnGUI ()
     {
-        bool cond = this.GUIToggle == true;
-        if (cond)
+        if (this.GUIToggle)
             GUI.Label (new Rect (10, 70, 300, 40), "Нажмите Е чтобы взять батарейки");
     }
 

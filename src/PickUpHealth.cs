@@ -25,8 +25,7 @@ public class PickUpHealth : MonoBehaviour
 
     public virtual void OnGUI ()
     {
-        bool cond = this.GUIToggle == true;
-        if (cond)
+        if (this.GUIToggle)
             GUI.Label (new Rect (10, 70, 300, 40), "Press E to pick up Health Pack");
     }
 
