@@ -22,7 +22,7 @@ public class Flashlight : MonoBehaviour
       
        // Drain stops once charge drops below zero, so the final step can leave it slightly
        // negative.
-       if ((this.LightOn && !(BatteryLife < 0)))
+       if (this.LightOn && !(BatteryLife < 0))
             this.BatteryLife = this.BatteryLife - this.LightDrainSpeed * Time.deltaTime;
         LightSource.light.intensity = this.BatteryLife;
         // F can always turn the light off, but turns it on only while charge is not negative.
