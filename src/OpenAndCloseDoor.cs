@@ -18,18 +18,18 @@ public class OpenAndCloseDoor : MonoBehaviour
         this.close = this.GUIToggle && (this.close || Input.GetKeyDown (KeyCode.Q));
     }
 
-    public virtual void OnTriggerStay (Collider Player)
+    public virtual void OnTriggerStay (Collider other)
     {
-        if (Player.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
             this.GUIToggle = true;
         // Each press of E by the player cross-fades to the open clip and plays one creak.
-        if (Player.gameObject.tag == "Player" && this.open) {
+        if (other.gameObject.tag == "Player" && this.open) {
             this.open = false;
             this.animation.CrossFade ("Wooden Door 1 Open");
             this.audio.PlayOneShot (this.DoorCreak);
         }
         // Q mirrors E using the close clip.
-        if (Player.gameObject.tag == "Player" && this.close) {
+        if (other.gameObject.tag == "Player" && this.close) {
             this.close = false;
             this.animation.CrossFade ("Wooden Door 1 Close");
             this.audio.PlayOneShot (this.DoorCreak);
@@ -43,7 +43,7 @@ public class OpenAndCloseDoor : MonoBehaviour
 
     }
 
-    public virtual void OnTriggerExit (Collider Player)
+    public virtual void OnTriggerExit (Collider other)
     {
         this.GUIToggle = false;
     }

@@ -30,7 +30,7 @@ public class PickUpBattery : MonoBehaviour
             GUI.Label (new Rect (10, 70, 300, 40), "Нажмите Е чтобы взять батарейки");
     }
 
-    public virtual void OnTriggerExit (Collider Player)
+    public virtual void OnTriggerExit (Collider other)
     {
         this.GUIToggle = false;
     }

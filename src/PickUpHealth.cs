@@ -29,7 +29,7 @@ public class PickUpHealth : MonoBehaviour
             GUI.Label (new Rect (10, 70, 300, 40), "Press E to pick up Health Pack");
     }
 
-    public virtual void OnTriggerExit (Collider Player)
+    public virtual void OnTriggerExit (Collider other)
     {
         this.GUIToggle = false;
     }

@@ -30,7 +30,7 @@ public class TakeDamageHeavy : MonoBehaviour
             GUI.Label (new Rect (10, 70, 300, 40), "Press E to Take Heavy Damage");
     }
 
-    public virtual void OnTriggerExit (Collider Player)
+    public virtual void OnTriggerExit (Collider other)
     {
         this.GUIToggle = false;
     }
