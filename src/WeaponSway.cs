@@ -43,9 +43,9 @@ public class WeaponSway : MonoBehaviour
         if (!(moveY >= -maxAmount))
             moveY = -maxAmount;
 
-        var mofification = new Vector3 (def.x + moveX, def.y + moveY, def.z);
+        var modification = new Vector3 (def.x + moveX, def.y + moveY, def.z);
         // Lerp factor deltaTime times 3 closes about 5% of the gap per frame at 60 fps.
-        this.transform.localPosition = Vector3.Lerp (this.transform.localPosition, mofification, Time.deltaTime * Smooth);
+        this.transform.localPosition = Vector3.Lerp (this.transform.localPosition, modification, Time.deltaTime * Smooth);
 
         // Tilting.
         var tiltAroundZ = Input.GetAxis ("Mouse X") * tiltAngle;
